@@ -29,6 +29,7 @@ public class BoundJSObject
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public BoundJSObject(BrowserTabUserControl control)
 	{
+		this.control = control;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -41,5 +42,6 @@ public class BoundJSObject
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void SendMessage_(string strMessage)
 	{
+		control.OnSendMessage(strMessage);
 	}
 }

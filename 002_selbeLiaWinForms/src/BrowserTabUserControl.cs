@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using selbeLia;
@@ -198,27 +199,65 @@ public partial class BrowserTabUserControl : Control
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public BrowserTabUserControl(string urlAdd)
+		: this(urlAdd, false, null, null, null)
 	{
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public BrowserTabUserControl(string urlAddr, bool blnEnableContextMenu, string strPrintContextText, string strCopyContextText, string strPasteContextText)
 	{
+		contextMenuEnabled = blnEnableContextMenu;
+		address = urlAddr;
+		browser = new ChromeWebBrowser(urlAddr);
+		browser.Dock = DockStyle.Fill;
+		if (contextMenuEnabled)
+		{
+			browser.MenuHandler = new ContextMenuHandler(strPrintContextText, strCopyContextText, strPasteContextText);
+		}
+		browser.IsBrowserInitializedChanged += OnIsBrowserInitializedChanged;
+		browser.AddressChanged += OnAddressChanged;
+		browser.TitleChanged += OnTitleChanged;
+		browser.LoadError += OnLoadError;
+		browser.ConsoleMessage += OnConsoleMessage;
+		browser.LoadingStateChanged += OnLoadingStateChanged;
+		browser.StatusMessage += OnStatusMessage;
+		browser.WebNavigating += OnWebNavigating;
+		browser.WebNavigated += OnWebNavigated;
+		deviceListObject = new DeviceListObject(this);
+		browser.RegisterJsObject("boundJSObject", new BoundJSObject(this));
+		browser.RegisterJsObject("deviceListObject", deviceListObject);
+		Controls.Add(browser);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	protected override void Dispose(bool disposing)
 	{
+		if (disposing)
+		{
+			browser.IsBrowserInitializedChanged -= OnIsBrowserInitializedChanged;
+			browser.AddressChanged -= OnAddressChanged;
+			browser.TitleChanged -= OnTitleChanged;
+			browser.LoadError -= OnLoadError;
+			browser.ConsoleMessage -= OnConsoleMessage;
+			browser.LoadingStateChanged -= OnLoadingStateChanged;
+			browser.StatusMessage -= OnStatusMessage;
+			browser.WebNavigating -= OnWebNavigating;
+			browser.WebNavigated -= OnWebNavigated;
+			browser.Dispose();
+		}
+		base.Dispose(disposing);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnWebNavigating(object sender, WebNavigatingEventArgs args)
 	{
+		webNavigatingHandler?.Invoke(this, args);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnWebNavigated(object sender, WebNavigatedEventArgs args)
 	{
+		webNavigatedHandler?.Invoke(this, args);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
@@ -229,56 +268,74 @@ public partial class BrowserTabUserControl : Control
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnIsBrowserInitializedChanged(object sender, IsBrowserInitializedChangedEventArgs args)
 	{
+		if (args.IsBrowserInitialized)
+		{
+			handle = browser.Handle;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnAddressChanged(object sender, AddressChangedEventArgs args)
 	{
+		address = args.Address;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnLoadError(object sender, LoadErrorEventArgs args)
 	{
+		navigateErrorHandler?.Invoke(this, args);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnTitleChanged(object sender, TitleChangedEventArgs args)
 	{
+		if (Parent != null)
+		{
+			Parent.Text = args.Title;
+		}
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnConsoleMessage(object sender, ConsoleMessageEventArgs args)
 	{
+		Trace.WriteLine(args.Source + "(" + args.Line + "): " + args.Message);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnLoadingStateChanged(object sender, LoadingStateChangedEventArgs args)
 	{
+		busy = args.IsLoading;
+		loadingStateChangedHandler?.Invoke(this, args);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void OnStatusMessage(object sender, StatusMessageEventArgs args)
 	{
+		Trace.WriteLine(args.Value);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Navigate(string urlStr)
 	{
+		browser.Load(urlStr);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void OnSendMessage(string strMessage)
 	{
+		newMessageHandler?.Invoke(strMessage);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Back()
 	{
+		browser.Back();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void Forward()
 	{
+		browser.Forward();
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
