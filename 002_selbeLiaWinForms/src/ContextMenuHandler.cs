@@ -23,7 +23,7 @@ internal class ContextMenuHandler : IContextMenuHandler
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
-	public IEnumerable<KeyValuePair<MenuCommand, string>> GetMenuItems(IWebBrowser browser)
+	public IEnumerable<KeyValuePair<MenuCommand, string>> GetMenuItems()
 	{
 		return items;
 	}

@@ -135,7 +135,7 @@ public class BrowserTabUserControlTests : IDisposable
 	{
 		string page = Page("a.html", "A", "");
 		var enabled = new BrowserTabUserControl(page, true, "Drucken", "Kopieren", "Einfügen");
-		var items = enabled.Browser.MenuHandler.GetMenuItems(enabled.Browser).Select(i => i.Key + "=" + i.Value);
+		var items = enabled.Browser.MenuHandler.GetMenuItems().Select(i => i.Key + "=" + i.Value);
 		Assert.Equal(new[] { "Print=Drucken", "Copy=Kopieren", "Paste=Einfügen" }, items);
 		Assert.Null(new BrowserTabUserControl(page, false, "Drucken", "Kopieren", "Einfügen").Browser.MenuHandler);
 		Assert.Null(new BrowserTabUserControl(page).Browser.MenuHandler);

@@ -62,15 +62,14 @@ public enum MenuCommand { Print, Copy, Paste }
 /// <summary>Gives the items, command and label, of the menu a right click opens; none gives no menu.</summary>
 public interface IContextMenuHandler
 {
-	IEnumerable<KeyValuePair<MenuCommand, string>> GetMenuItems(IWebBrowser browser);
+	IEnumerable<KeyValuePair<MenuCommand, string>> GetMenuItems();
 }
 
 public interface IWebBrowser
 {
-	string Address { get; }
 	bool CanGoBack { get; }
 	bool CanGoForward { get; }
-	IContextMenuHandler MenuHandler { get; set; }
+	IContextMenuHandler MenuHandler { get; }
 	void Load(string url);
 	void Back();
 	void Forward();

@@ -127,7 +127,7 @@ public class ChromeWebBrowser : Control, IWebBrowser
 	{
 		if (e.Button != MouseButtons.Right) return;
 		var menu = new ContextMenu();
-		foreach (var item in MenuHandler?.GetMenuItems(this) ?? Enumerable.Empty<KeyValuePair<MenuCommand, string>>())
+		foreach (var item in MenuHandler?.GetMenuItems() ?? Enumerable.Empty<KeyValuePair<MenuCommand, string>>())
 		{
 			var command = item.Key;
 			// Print and Paste have nothing to act on in a read-only text view.
