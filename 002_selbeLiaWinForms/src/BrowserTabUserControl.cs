@@ -341,15 +341,12 @@ public partial class BrowserTabUserControl : Control
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool CanGoBack()
 	{
-		// This reads the browser field directly, so calling it before the browser is assigned
-		// throws NullReferenceException rather than returning false.
 		return browser.CanGoBack;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public bool CanGoForward()
 	{
-		// As with CanGoBack, this throws if the browser field has not been assigned yet.
 		return browser.CanGoForward;
 	}
 

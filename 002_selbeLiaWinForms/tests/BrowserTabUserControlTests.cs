@@ -156,6 +156,7 @@ public class BrowserTabUserControlTests : IDisposable
 		int navigated = 0;
 		control.WebNavigated += (s, e) => navigated++;
 		control.Dispose();
+		Assert.True(control.IsDisposed);
 		Assert.True(((Control)browser).IsDisposed);
 		browser.Reload(false);
 		Assert.Equal(0, navigated);
