@@ -1,5 +1,5 @@
 #!/usr/bin/env bash
-# Installs what is missing, builds everything, runs the 002 tests in Mono under Xvfb and the 001
+# Installs what is missing, builds everything, runs the WinForms tests in Mono under Xvfb and the 001
 # tests in a 32-bit Mono, and ends with one line summing both runs.
 set -uo pipefail
 cd "$(dirname "$0")"
@@ -23,15 +23,15 @@ if ! "$mono32/usr/bin/mono-sgen" --version > /dev/null 2>&1; then
 	echo "This machine cannot run 32-bit ($arch32) code, so the 001 tests cannot run here."
 	exit 1
 fi
-for project in 001_part/tests/001_part.Tests.csproj 002_selbeLiaWinForms/tests/selbeLiaWinForms.Tests.csproj example/Example.csproj; do
+for project in 001_part/tests/001_part.Tests.csproj selbeLia.WinForms/tests/selbeLia.WinForms.Tests.csproj example/Example.csproj; do
 	dotnet build -nologo -v q "$project" || exit 1
 done
 runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
-xvfb-run -a mono "$runner" 002_selbeLiaWinForms/tests/bin/Debug/net48/selbeLiaWinForms.Tests.dll | tee build/002.log
+xvfb-run -a mono "$runner" selbeLia.WinForms/tests/bin/Debug/net48/selbeLia.WinForms.Tests.dll | tee build/winforms.log
 "$mono32/usr/bin/mono-sgen" --config "$mono32/config" "$runner" 001_part/tests/bin/Debug/net48/001_part.Tests.dll | tee build/001.log
 passed=0
 failed=0
-for log in build/002.log build/001.log; do
+for log in build/winforms.log build/001.log; do
 	read -r total errors failures skipped <<< "$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' "$log" | tr -dc '0-9 ' | tr -s ' ')"
 	if [ -z "${total:-}" ]; then
 		echo "$log: the run ended without a summary."
