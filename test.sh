@@ -1,12 +1,12 @@
 #!/usr/bin/env bash
-# Installs what is missing, builds everything, runs the WinForms tests in Mono under Xvfb and the 001
+# Installs what is missing, builds everything, runs the WinForms tests in Mono under Xvfb and the core
 # tests in a 32-bit Mono, and ends with one line summing both runs.
 set -uo pipefail
 cd "$(dirname "$0")"
 case "$(dpkg --print-architecture)" in
 	arm64) arch32=armhf ;;
 	amd64) arch32=i386 ;;
-	*) echo "This machine ($(dpkg --print-architecture)) has no 32-bit Debian architecture to run the 001 tests in."; exit 1 ;;
+	*) echo "This machine ($(dpkg --print-architecture)) has no 32-bit Debian architecture to run the core tests in."; exit 1 ;;
 esac
 packages="mono-devel libmono-system-windows-forms4.0-cil xvfb xauth libc6:$arch32 libgcc-s1:$arch32 zlib1g:$arch32 libgssapi-krb5-2:$arch32"
 dpkg --print-foreign-architectures | grep -qx "$arch32" || dpkg --add-architecture "$arch32"
@@ -20,18 +20,18 @@ if [ ! -x "$mono32/usr/bin/mono-sgen" ]; then
 fi
 sed "s#\$mono_libdir#$mono32/usr/lib#g" "$mono32/etc/mono/config" > "$mono32/config"
 if ! "$mono32/usr/bin/mono-sgen" --version > /dev/null 2>&1; then
-	echo "This machine cannot run 32-bit ($arch32) code, so the 001 tests cannot run here."
+	echo "This machine cannot run 32-bit ($arch32) code, so the core tests cannot run here."
 	exit 1
 fi
-for project in 001_part/tests/001_part.Tests.csproj selbeLia.WinForms/tests/selbeLia.WinForms.Tests.csproj example/Example.csproj; do
+for project in selbeLia.Core/tests/selbeLia.Core.Tests.csproj selbeLia.WinForms/tests/selbeLia.WinForms.Tests.csproj example/Example.csproj; do
 	dotnet build -nologo -v q "$project" || exit 1
 done
 runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
 xvfb-run -a mono "$runner" selbeLia.WinForms/tests/bin/Debug/net48/selbeLia.WinForms.Tests.dll | tee build/winforms.log
-"$mono32/usr/bin/mono-sgen" --config "$mono32/config" "$runner" 001_part/tests/bin/Debug/net48/001_part.Tests.dll | tee build/001.log
+"$mono32/usr/bin/mono-sgen" --config "$mono32/config" "$runner" selbeLia.Core/tests/bin/Debug/net48/selbeLia.Core.Tests.dll | tee build/core.log
 passed=0
 failed=0
-for log in build/winforms.log build/001.log; do
+for log in build/winforms.log build/core.log; do
 	read -r total errors failures skipped <<< "$(grep -o 'Total: [0-9]*, Errors: [0-9]*, Failed: [0-9]*, Skipped: [0-9]*' "$log" | tr -dc '0-9 ' | tr -s ' ')"
 	if [ -z "${total:-}" ]; then
 		echo "$log: the run ended without a summary."
