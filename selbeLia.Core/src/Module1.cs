@@ -197,7 +197,7 @@ internal partial class Module1
 
 	internal unsafe static bool brw(std.bv* a, std.bv* _Right)
     {
-        bool result = !bvd(a, _Right) ? true : false;
+        bool result = !bvd(a, _Right);
         return result;
     }
 
@@ -631,7 +631,7 @@ internal partial class Module1
 	internal unsafe static bool bvd(bv* a, bv* _Right)
     {
         bvx(a, _Right);
-        bool result = *((int*)a) == *((int*)_Right) ? true : false;
+        bool result = *((int*)a) == *((int*)_Right);
         return result;
     }
 
@@ -934,13 +934,13 @@ internal partial class Module1
 	/// </summary>
 	internal unsafe static bool bwl(ba* a, ba* _Right)
     {
-        bool result = *((int*)a) == *((int*)_Right) ? true : false;
+        bool result = *((int*)a) == *((int*)_Right);
         return result;
     }
 
 	internal unsafe static bool bwm(ba* a, ba* _Right)
     {
-        bool result = !bwl(a, _Right) ? true : false;
+        bool result = !bwl(a, _Right);
         return result;
     }
 
